@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no behaviour; both Unity callbacks have empty bodies.
+/// </summary>
+public class EnterBuilding : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
