@@ -29,7 +29,7 @@ public class EnterHouse : MonoBehaviour
     {
       Debug.Log("CLASS 'EnteringBuilding': PRESSING 'E': EnterBuilding::");
       // Saved before loading, while the active scene is still the one being left.
-      GameManager2.instance.SavePlayerPosition(SceneManager.GetActiveScene().name, player.transform.position);
+      GameManager.SavePlayerPosition(SceneManager.GetActiveScene().name, player.transform.position);
       SceneManager.LoadScene(sceneToLoad); 
     }
   }

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Sound
+{
+    public string name;
+    public AudioClip clip;
+    public float volume;
+    public float pitch;
+    public bool loop;
+    public AudioSource source; // Set by AudioManager.Awake
+}
