@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             Input.before = Input.held;
             Input.held = new HashSet<KeyCode>(keys);
-            time += frameTime;
+            time += 0.02;
             foreach (var b in Live<MonoBehaviour>().ToList())
                 if (!b.started) { b.started = true; Call(b, "Start"); }
             foreach (var b in Live<MonoBehaviour>().ToList()) Call(b, "FixedUpdate");
