@@ -46,11 +46,8 @@ public class NpcTests
     public void BoltStopsThePolicemanForTwoSeconds()
     {
         Play.Load("Main_scene");
-        Play.Run("- x80");
+        BoltAt("Policeman");
         Vector3 police = Play.At("Policeman");
-        Play.Put("Player", police.x + 2.5f, police.y - 0.25f);
-        Play.Run("A Space", "-");
-        police = Play.At("Policeman");
         Play.Run("- x95");
         Assert.Equal(police, Play.At("Policeman"));
         Play.Run("- x6");
@@ -70,11 +67,17 @@ public class NpcTests
     public void BoltOnTheMayorWins()
     {
         Play.Load("Main_scene");
-        Play.Run("- x80");
-        Vector3 mayor = Play.At("Mayor");
-        Play.Put("Player", mayor.x + 2.5f, mayor.y - 0.25f);
-        Play.Run("A Space", "- x2");
+        BoltAt("Mayor");
         Assert.Equal("WON", Engine.scene);
+    }
+
+    // Waits out the cooldown, then casts a bolt leftward onto the character from 2.5 units away.
+    static void BoltAt(string name)
+    {
+        Play.Run("- x80");
+        Vector3 target = Play.At(name);
+        Play.Put("Player", target.x + 2.5f, target.y - 0.25f);
+        Play.Run("A Space", "-");
     }
 
     [Fact]
