@@ -146,7 +146,7 @@ namespace UnityEngine
         {
             Input.before = Input.held;
             Input.held = new HashSet<KeyCode>(keys);
-            time += 0.02;
+            time += 0.02; // counted in double, so that waits over long runs stay exact
             foreach (var b in Live<MonoBehaviour>().ToList())
                 if (!b.started) { b.started = true; Call(b, "Start"); }
             foreach (var b in Live<MonoBehaviour>().ToList()) Call(b, "FixedUpdate");
