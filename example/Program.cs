@@ -151,7 +151,7 @@ public static class Scenes
     {
         Player();
         Tiles("floor", "carpet");
-        GameObject exit = At("HouseExit", 0, -3);
+        GameObject exit = Collider(At("HouseExit", 0, -3), true, 1f).gameObject;
         exit.tag = "Main_scene";
         exit.AddComponent<EnterHouse>();
     }

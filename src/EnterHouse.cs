@@ -6,6 +6,7 @@ public class EnterHouse : MonoBehaviour
 {
   public string doorTag;
   public string sceneToLoad;
+  private bool isPlayerNear = false; // Set while the player touches this door's trigger
 
   void Start()
   {
@@ -16,10 +17,20 @@ public class EnterHouse : MonoBehaviour
 
   void Update()
   {
-    if (Input.GetKeyDown(KeyCode.E))
+    if (isPlayerNear && Input.GetKeyDown(KeyCode.E))
     {
       EnterBuilding();
     }
+  }
+
+  void OnTriggerEnter2D(Collider2D collision)
+  {
+    if (collision.CompareTag("Player")) isPlayerNear = true;
+  }
+
+  void OnTriggerExit2D(Collider2D collision)
+  {
+    if (collision.CompareTag("Player")) isPlayerNear = false;
   }
 
   void EnterBuilding()

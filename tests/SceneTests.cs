@@ -50,19 +50,23 @@ public class SceneTests
         Play.Run("-", "E");
         Assert.Equal("House", Engine.scene);
         Assert.Equal(new Vector2(-5, 4.5f), GameManager.GetLastPlayerPosition("Main_scene"));
+        Play.Put("Player", 0, -2);
         Assert.Contains("RESTORED PREVIOUS POSITION", Play.Run("-", "E", "-"));
         Assert.Equal("Main_scene", Engine.scene);
         Play.AssertAt("Player", -5, 4.5f);
     }
 
     [Fact]
-    public void HouseExitWithESavesThePositionAndLoadsTheTagsScene()
+    public void HouseExitWithEAtTheExitSavesThePositionAndLoadsTheTagsScene()
     {
         Play.Load("House");
         Play.Put("Player", 1, 2);
         Play.Run("E");
+        Assert.Equal("House", Engine.scene); // away from the exit: nothing
+        Play.Put("Player", 0, -2);
+        Play.Run("-", "E");
         Assert.Equal("Main_scene", Engine.scene);
-        Assert.Equal(new Vector2(1, 2), GameManager.GetLastPlayerPosition("House"));
+        Assert.Equal(new Vector2(0, -2), GameManager.GetLastPlayerPosition("House"));
     }
 
     [Fact]
