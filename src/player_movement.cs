@@ -105,7 +105,7 @@ public class player_movement : MonoBehaviour
         }
         
         // Sprint starts only with a full bar and an elapsed cooldown, and lasts until LeftShift is
-        // released.
+        // released or the bar runs empty.
         if (Input.GetKeyDown(KeyCode.LeftShift) && sprintFillAmount >= minSprintFillAmount && sprintFillAmount >=1f && cooldownTimer <= 0)
         {
             isSprinting = true;
@@ -209,6 +209,7 @@ public class player_movement : MonoBehaviour
             // Vyprázdňovanie pri sprintovaní
             sprintFillAmount -= sprintDrainRate * Time.deltaTime;
             sprintFillAmount = Mathf.Clamp01(sprintFillAmount); // Obmedzenie hodnoty
+            if (sprintFillAmount <= 0f) isSprinting = false; // Prázdny bar ukončí sprint
         }
         else
         {

@@ -27,6 +27,10 @@ public class PlayerTests
         Assert.Equal(0.8f, Movement.sprintBar.fillAmount, 3);
         Play.Run("- x40");
         Assert.Equal(1f, Movement.sprintBar.fillAmount);
+        Play.Run("A LeftShift x105"); // the bar runs empty after 100 frames and ends the sprint
+        float x = Play.At("Player").x;
+        Play.Run("A LeftShift x10");
+        Assert.Equal(-1f, Play.At("Player").x - x, 3);
     }
 
     [Fact]
