@@ -113,8 +113,8 @@ public class NPC_Policeman : MonoBehaviour
 
         if (collision.gameObject.CompareTag("Triangle"))
         { //found triangle
-            // Each Triangle contact starts its own coroutine, and an earlier one finishing clears
-            // isStopped even while a later wait is still running.
+            // Each Triangle contact restarts the two seconds; the earlier wait is dropped.
+            StopAllCoroutines();
             StartCoroutine(StopMovementForTwoSeconds());
         }
         if (collision.gameObject.CompareTag("Player"))

@@ -48,7 +48,7 @@ public class NpcTests
         Play.Load("Main_scene");
         BoltAt("Policeman");
         Vector3 police = Play.At("Policeman");
-        Play.Run("- x95");
+        Play.Run("- x75", "A Space", "-", "- x95"); // a second bolt 1.5 s later restarts the two seconds
         Assert.Equal(police, Play.At("Policeman"));
         Play.Run("- x6");
         Assert.NotEqual(police, Play.At("Policeman"));

@@ -73,6 +73,7 @@ namespace UnityEngine
     {
         internal bool started;
         public void StartCoroutine(IEnumerator routine) => Engine.Resume((this, routine, 0));
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
     }
 
     public class Transform : Component
@@ -95,7 +96,7 @@ namespace UnityEngine
         internal static double time;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(Object obj, double at)> doomed = new List<(Object, double)>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
+        internal static readonly List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<(ColliderBase, ColliderBase)> touching = new HashSet<(ColliderBase, ColliderBase)>();
