@@ -30,6 +30,7 @@ public class CreateAndDestroyObject : MonoBehaviour
         // Set the color of the new object to a specific color
 
         Destroy(newObject, displayTime);
+        Destroy(newObject.GetComponent<Renderer>().material, displayTime); // Vlastná kópia materiálu zanikne s objektom
     }
     
 }

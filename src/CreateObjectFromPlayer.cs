@@ -31,9 +31,8 @@ public class CreateObjectFromPlayer : MonoBehaviour
         // moves beyond.
         if (distance <= distanceFromPlayer && createdObject == null)
         {
-            // Vypočítaj pozíciu pred hráčom s výškou a posunom
+            // Vypočítaj pozíciu nad hráčom s výškou a posunom
             Vector3 spawnPosition = position1
-                                     + player.forward * distanceFromPlayer
                                      + Vector3.up * heightOffset
                                      + player.right * offsetRight;
 

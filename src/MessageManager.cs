@@ -12,7 +12,7 @@ public class MessageManager : MonoBehaviour
     public TextMeshProUGUI messageText; // Textová oblasť pre správy
     /// <summary>
     /// Each entry packs text and duration as "text@duration", and DisplayMessages splits them apart
-    /// again.
+    /// again at the last '@'.
     /// </summary>
     private Queue<string> messageQueue = new Queue<string>(); // Fronta správ
     private bool isDisplayingMessage = false; // Indikátor, či je správa aktívna
@@ -55,7 +55,8 @@ public class MessageManager : MonoBehaviour
         while (messageQueue.Count > 0)
         {
             // Získa ďalšiu správu z fronty
-            string[] ms = messageQueue.Dequeue().Split('@');
+            string entry = messageQueue.Dequeue();
+            string[] ms = { entry.Substring(0, entry.LastIndexOf('@')), entry.Substring(entry.LastIndexOf('@') + 1) };
 
             messageText.text = ms[0];     // Nastaví text správy
             messagePanel.SetActive(true); // Aktivuje panel na zobrazenie správy
