@@ -56,7 +56,8 @@ public class MessageManager : MonoBehaviour
         {
             // Získa ďalšiu správu z fronty
             string entry = messageQueue.Dequeue();
-            string[] ms = { entry.Substring(0, entry.LastIndexOf('@')), entry.Substring(entry.LastIndexOf('@') + 1) };
+            int at = entry.LastIndexOf('@'); // Trvanie je za posledným '@'
+            string[] ms = { entry.Substring(0, at), entry.Substring(at + 1) };
 
             messageText.text = ms[0];     // Nastaví text správy
             messagePanel.SetActive(true); // Aktivuje panel na zobrazenie správy
