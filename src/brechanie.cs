@@ -8,7 +8,7 @@ public class brechanie : MonoBehaviour
     /// <summary>
     /// Stays true while the objects remain within range, so the clip plays once per approach.
     /// </summary>
-    private bool helloHeadDisplayed = false;
+    private bool soundPlayed = false;
     public AudioSource src;
     public AudioClip soundEffect;
 
@@ -21,9 +21,9 @@ public class brechanie : MonoBehaviour
             float distance = Vector3.Distance(object1.position, object2.position);
 
             // Ak sú objekty dostatočne blízko a zvuk ešte nebol prehratý
-            if (distance <= distanceThreshold && !helloHeadDisplayed)
+            if (distance <= distanceThreshold && !soundPlayed)
             {
-                helloHeadDisplayed = true;
+                soundPlayed = true;
                 src.clip = soundEffect;
                 src.Play();
             }
@@ -32,7 +32,7 @@ public class brechanie : MonoBehaviour
             {
                 // Rearms once the objects separate past distanceThreshold, so the next approach
                 // plays the clip again.
-                helloHeadDisplayed = false;
+                soundPlayed = false;
             }
         }
     }
