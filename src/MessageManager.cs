@@ -57,13 +57,13 @@ public class MessageManager : MonoBehaviour
             // Získa ďalšiu správu z fronty
             string entry = messageQueue.Dequeue();
             int at = entry.LastIndexOf('@'); // Trvanie je za posledným '@'
-            string[] ms = { entry.Substring(0, at), entry.Substring(at + 1) };
+            string[] parts = { entry.Substring(0, at), entry.Substring(at + 1) };
 
-            messageText.text = ms[0];     // Nastaví text správy
+            messageText.text = parts[0];  // Nastaví text správy
             messagePanel.SetActive(true); // Aktivuje panel na zobrazenie správy
 
             // Čaká na zadanú dĺžku doby, kým skryje panel
-            yield return new WaitForSeconds(float.Parse(ms[1])); // Čaká na ľubovoľnú dĺžku doby zobrazenia správy
+            yield return new WaitForSeconds(float.Parse(parts[1])); // Čaká na ľubovoľnú dĺžku doby zobrazenia správy
 
             messagePanel.SetActive(false); // Skryje panel
         }
