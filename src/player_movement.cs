@@ -162,8 +162,7 @@ public class player_movement : MonoBehaviour
         }
 
         // Calculate the spawn position
-        float spawnDistance = spawnDistance2;
-        Vector2 spawnPosition = rb.position + shootDirection * spawnDistance;
+        Vector2 spawnPosition = rb.position + shootDirection * spawnDistance2;
 
         // Adjust spawn position based on movement direction to prevent spawning behind the player
         if (Mathf.Abs(shootDirection.x) > Mathf.Abs(shootDirection.y)) // Moving horizontally
